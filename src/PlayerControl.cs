@@ -259,9 +259,8 @@ public class PlayerControl : MonoBehaviour {
                  if (UnityEngine.Random.Range(0, 3) == 1)
                  {
                      EnemyControl.Instance.Shiled();
-                     // Here the attack sound only plays when the opponent is made to shield.
-                     AudioControl.Instance.OpenSound("attack2");
                  }
+                 AudioControl.Instance.OpenSound("attack2");
              }
          }
          else if (_stt == status.attack && !_isJump) 
