@@ -32,10 +32,10 @@ public class JobTests
     public void IntroPlaysHitThenFightThenLetsBothFightersAct()
     {
         Load("a");
-        string intro1 = Press(KeyCode.Space, 1);
-        Assert.Contains("sound hit", intro1);
-        Assert.DoesNotContain("sound fight", intro1);
-        Assert.DoesNotContain("attack2", intro1);
+        string early = Press(KeyCode.Space, 1);
+        Assert.Contains("sound hit", early);
+        Assert.DoesNotContain("sound fight", early);
+        Assert.DoesNotContain("attack2", early);
         Assert.Contains("sound fight", Run(1));
         Assert.True(intro.activeSelf);
         Run(0.5f);
