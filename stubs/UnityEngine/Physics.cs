@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): plain 2D physics. Bodies fall, land on static
 // boxes, and rays find boxes on layers, with Unity's names and semantics.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -77,6 +78,7 @@ namespace UnityEngine
         // OnCollisionEnter2D once per landing.
         internal static void Step()
         {
+            List<BoxCollider2D> boxes = Engine.Active<BoxCollider2D>();
             foreach (Rigidbody2D body in Engine.Active<Rigidbody2D>())
             {
                 BoxCollider2D own = body.gameObject.GetComponent<BoxCollider2D>();
@@ -84,7 +86,7 @@ namespace UnityEngine
                 body.velocity += gravity * (body.gravityScale * Time.deltaTime);
                 body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
                 bool landed = false;
-                foreach (BoxCollider2D box in Engine.Active<BoxCollider2D>())
+                foreach (BoxCollider2D box in boxes)
                 {
                     if (box.gameObject.GetComponent<Rigidbody2D>() != null || body.velocity.y > 0 || own.Min.y > box.Max.y
                         || before < box.Max.y - 0.01f || own.Max.x < box.Min.x || own.Min.x > box.Max.x)
