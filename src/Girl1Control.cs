@@ -108,6 +108,7 @@ public class Girl1Control : EnemyControl {
         }
         if (Mathf.Abs(this.transform.position.x - PlayerControl.Instance.transform.position.x) > 1f)
         { 
+            _isAttack = false;
             Move();
         }
         else

@@ -134,6 +134,14 @@ public class JobTests
         Assert.True(Until(() => player._stt == PlayerControl.status.idle, 3));
         Assert.DoesNotContain("sound attack", Run(0));
         Assert.Equal("idle", enemy._ani.state);
+        // A combo event while the player has stepped back: it runs in and attacks again.
+        Fight(1);
+        Until(() => enemy._stt == EnemyControl.status.attack, 2);
+        Press(KeyCode.LeftArrow, 0.2f);
+        enemy.gameObject.SendMessage("CallAniCallAttack");
+        Release(KeyCode.LeftArrow);
+        Assert.Equal("run", enemy._ani.state);
+        Assert.True(Until(() => enemy._stt == EnemyControl.status.attack, 2));
     }
 
     [Fact]
