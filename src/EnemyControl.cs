@@ -84,7 +84,7 @@ public class EnemyControl : MonoBehaviour {
 
     }
 
-    public virtual void Shiled()
+    public virtual void Shield()
     {
 
     }

@@ -214,10 +214,10 @@ public class Girl1Control : EnemyControl {
             transform.eulerAngles = new Vector2(0, 180);
         }
     }
-    public override void Shiled()
+    public override void Shield()
     {
 
-        base.Shiled();
+        base.Shield();
         // Blocks only when within 1.6 units and free to act, and cancels any pending attack.
         if (Mathf.Abs(this.transform.position.x - PlayerControl.Instance.transform.position.x) < 1.6f)
         {

@@ -232,7 +232,7 @@ public class PlayerControl : MonoBehaviour {
                      // Each attack gives the opponent a one-in-three chance to try to shield.
                      if (UnityEngine.Random.Range(0, 3) == 1)
                      {
-                         EnemyControl.Instance.Shiled();
+                         EnemyControl.Instance.Shield();
                      }  
                  }
                  else
@@ -241,7 +241,7 @@ public class PlayerControl : MonoBehaviour {
                      _stt = status.attack;
                      if (UnityEngine.Random.Range(0, 3) == 1)
                      {
-                         EnemyControl.Instance.Shiled();
+                         EnemyControl.Instance.Shield();
                      }
                      AudioControl.Instance.OpenSound("attack2");
  
@@ -258,7 +258,7 @@ public class PlayerControl : MonoBehaviour {
                  _ani.Play("shitattack", 0, 0);
                  if (UnityEngine.Random.Range(0, 3) == 1)
                  {
-                     EnemyControl.Instance.Shiled();
+                     EnemyControl.Instance.Shield();
                  }
                  AudioControl.Instance.OpenSound("attack2");
              }
@@ -273,7 +273,7 @@ public class PlayerControl : MonoBehaviour {
                  _stt = status.attack;
                  if (UnityEngine.Random.Range(0, 3) == 1)
                  {
-                     EnemyControl.Instance.Shiled();
+                     EnemyControl.Instance.Shield();
                  }
                  AudioControl.Instance.OpenSound("attack2");
 
