@@ -31,8 +31,8 @@ public class GAmeManager : MonoBehaviour {
         EnemyControl.Instance.lose();
         wintext.SetActive(true);
         losetext.SetActive(false);
-        // Name must match PanleEnable exactly, since Invoke finds the method by string.
-        Invoke("PanleEnable", 1);
+        // Name must match PanelEnable exactly, since Invoke finds the method by string.
+        Invoke("PanelEnable", 1);
         if (Advertisement.IsReady())
         {
             Advertisement.Show();
@@ -52,14 +52,14 @@ public class GAmeManager : MonoBehaviour {
         EnemyControl.Instance.win(); 
         wintext.SetActive(false);
         losetext.SetActive(true);
-        Invoke("PanleEnable", 1);
+        Invoke("PanelEnable", 1);
         if (Advertisement.IsReady())
         {
             Advertisement.Show();
         }
     }
   
-    void PanleEnable()
+    void PanelEnable()
     {
         PanelOver.SetActive(true);
         KO.SetActive(false);
