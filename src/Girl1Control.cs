@@ -84,7 +84,7 @@ public class Girl1Control : EnemyControl {
     protected override void DoOnCollisionEnter(Collision2D col)
     {
         base.DoOnCollisionEnter(col);
-        if (col.gameObject.gameObject.tag == "ground" && _stt == status.hitfinal)
+        if (col.gameObject.tag == "ground" && _stt == status.hitfinal)
         {
             _ani.Play("standup",0,0);
         }
