@@ -14,7 +14,6 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         public Transform transform;
         internal readonly List<Component> components = new List<Component>();
-        public GameObject gameObject { get { return this; } }
 
         // A new object joins the scene being built, as in Unity.
         public GameObject(string name)
